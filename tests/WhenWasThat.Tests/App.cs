@@ -54,7 +54,10 @@ static class App
             }
             done.Set();
         });
-        done.WaitOne();
+        if (!done.WaitOne(60000))
+        {
+            throw new TimeoutException(string.Join("; ", Messages));
+        }
         if (error != null)
         {
             ExceptionDispatchInfo.Capture(error).Throw();
@@ -75,7 +78,9 @@ static class App
             top.DialogResult = DialogResult.Cancel;
             return;
         }
-        answers.Dequeue()(top);
+        // Run outside the tick, so that a message box the answer opens is answered in turn.
+        Action<Form> answer = answers.Dequeue();
+        top.BeginInvoke((Action)(() => answer(top)));
     }
 
     // The text of a message box (Mono's MessageBoxForm keeps it in msgbox_text), else the form's title.
@@ -143,10 +148,10 @@ static class App
         }
     }
 
-    // A date n days before today, as SQL and the list write it.
+    // A date n days before today, as the database and the list write it.
     public static string Sql(int n)
     {
-        return DateTime.Today.AddDays(-n).ToString("yyyy-MM-dd");
+        return DateTime.Today.AddDays(-n).ToString("yyyy-MM-dd HH:mm:ss");
     }
 
     public static string Shown(int n)
@@ -160,6 +165,30 @@ static class App
         main.Show();
         Application.DoEvents();
         return main;
+    }
+
+    // A started Mainlist on an upgraded database to which sql was then added.
+    public static Mainlist StartWith(string sql)
+    {
+        NewDatabase();
+        Start().Close();
+        Query(sql);
+        return Start();
+    }
+
+    public static string Item(int id, string name, int ctgID, int jun)
+    {
+        return string.Format("INSERT INTO mstK(ID,name,kana,ctgID,jun,fcolor,avday,lmt) VALUES({0},'{1}','{1}',{2},{3},-16777216,0,1);", id, name, ctgID, jun);
+    }
+
+    // A drag of item from dropped on item to, as the list receives it.
+    public static void Drop(Form main, int from, int to)
+    {
+        ListView list = List(main);
+        System.Drawing.Rectangle target = list.Items[to].Bounds;
+        System.Drawing.Point point = list.PointToScreen(new System.Drawing.Point(target.X + 5, target.Y + target.Height / 2));
+        DragEventArgs e = new DragEventArgs(new DataObject(list.Items[from]), 0, point.X, point.Y, DragDropEffects.Move, DragDropEffects.Move);
+        typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { e });
     }
 
     public static Mainlist Restart(Mainlist main)
