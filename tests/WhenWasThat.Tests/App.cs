@@ -18,6 +18,7 @@ static class App
     static readonly Queue<Action<Form>> answers = new Queue<Action<Form>>();
     static readonly HashSet<Form> answered = new HashSet<Form>();
     public static readonly List<string> Messages = new List<string>();
+    static Exception answerError;
 
     static App()
     {
@@ -45,8 +46,10 @@ static class App
         {
             answers.Clear();
             Messages.Clear();
+            answerError = null;
             try { body(); }
             catch (Exception e) { error = e; }
+            error = answerError ?? error;
             foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
             {
                 form.Close();
@@ -80,7 +83,11 @@ static class App
         }
         // Run outside the tick, so that a message box the answer opens is answered in turn.
         Action<Form> answer = answers.Dequeue();
-        top.BeginInvoke((Action)(() => answer(top)));
+        top.BeginInvoke((Action)(() =>
+        {
+            try { answer(top); }
+            catch (Exception error) { answerError = answerError ?? error; top.DialogResult = DialogResult.Cancel; }
+        }));
     }
 
     // The text of a message box (Mono's MessageBoxForm keeps it in msgbox_text), else the form's title.
