@@ -35,12 +35,8 @@ namespace System.Data.OleDb
                     continue;
                 }
                 string dir = AppDomain.CurrentDomain.GetData("DataDirectory") as string ?? AppDomain.CurrentDomain.BaseDirectory;
-                string path = pair[1].Replace("|DataDirectory|", dir).Replace('\\', Path.DirectorySeparatorChar);
-                if (!File.Exists(path))
-                {
-                    throw new FileNotFoundException("Could not find file '" + path + "'.", path);
-                }
-                return "Data Source=" + path;
+                // Jet does not create a missing database: opening it fails.
+                return "Data Source=" + pair[1].Replace("|DataDirectory|", dir).Replace('\\', Path.DirectorySeparatorChar) + ";FailIfMissing=True";
             }
             throw new ArgumentException("Data Source is missing.");
         }
