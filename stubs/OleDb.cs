@@ -11,11 +11,9 @@ namespace System.Data.OleDb
     public class OleDbConnection
     {
         internal SqliteConnection sqlite;
-        string connectionString;
         public string ConnectionString
         {
-            get { return connectionString; }
-            set { connectionString = value; sqlite = new SqliteConnection(SqliteString(value)); }
+            set { sqlite = new SqliteConnection(SqliteString(value)); }
         }
         public void Open()
         {
