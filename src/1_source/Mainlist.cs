@@ -432,6 +432,7 @@ namespace WhenWasThat
                 StartPosition = FormStartPosition.Manual;
                 Location = new Point((screenWidth - this.Width) / 2 - 20, (screenHeight - this.Height) / 2 - 20);
             }
+            listView1.Height = ClientSize.Height - statusStrip1.Height - 55;
         }
         private Font fontset(string ftname, float ftsize, int ftnum)
         {

@@ -13,6 +13,7 @@ public class MainlistTests
         {
             App.NewDatabase();
             Mainlist main = App.Start();
+            Assert.True(App.List(main).Top >= main.MainMenuStrip.Bottom);
             Assert.Equal(new[] { "すべて", "その他" }, App.Combo(main).Items.Cast<string>());
             Assert.Empty(App.Rows(main));
             main = App.Restart(main);
