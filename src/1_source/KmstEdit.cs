@@ -26,7 +26,10 @@ namespace WhenWasThat
             {
                 comboBoxCtg.Items.Add(dVctg[i]["CtgName"].ToString());
             }
-            comboBoxCtg.SelectedIndex = 0;
+            if (comboBoxCtg.Items.Count > 0)
+            {
+                comboBoxCtg.SelectedIndex = 0;
+            }
             fcolor = Color.Black.ToArgb();
             if (sID != -10)
             {
@@ -57,6 +60,11 @@ namespace WhenWasThat
         private void buttonOK_Click(object sender, EventArgs e)
         {
             DataTable mstK = frmM.wwtDataSet.mstK;
+            if (comboBoxCtg.SelectedIndex < 0)
+            {
+                MessageBox.Show("選択されていません。", "Error");
+                return;
+            }
             long ctgID = Convert.ToInt64(dVctg[comboBoxCtg.SelectedIndex]["ID"]);
             DataRow kRow;
             if (sID == -10)

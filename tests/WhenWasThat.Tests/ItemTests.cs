@@ -34,6 +34,34 @@ public class ItemTests
     }
 
     [Fact]
+    public void WithEveryCategoryDeletedANewItemIsRefused()
+    {
+        App.Run(() =>
+        {
+            App.NewDatabase();
+            Mainlist main = App.Start();
+            App.Answer<CtgList>(c =>
+            {
+                App.Find<ListBox>(c, "listBoxCtg").SelectedIndex = 0;
+                App.Press(c, "buttonDel");
+                c.Close();
+            });
+            App.Click(main, "カテゴリー編集");
+            App.Answer<KmstEdit>(k =>
+            {
+                App.Find<TextBox>(k, "textBoxName").Text = "洗車";
+                App.Press(k, "buttonOK");
+                App.Press(k, "buttonCancel");
+            });
+            App.Reply();
+            App.Click(main, "事柄マスタ新規作成");
+            Assert.Equal(new[] { "選択されていません。" }, App.Messages);
+            Assert.Empty(App.Rows(main));
+            main.Close();
+        });
+    }
+
+    [Fact]
     public void EditingMovesTheItemAndTheComboFollows()
     {
         App.Run(() =>
