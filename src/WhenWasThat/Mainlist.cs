@@ -407,8 +407,8 @@ namespace WhenWasThat
                 if (!passed)
                 {
                     listView1.Enabled = false;
-                    事柄マスタ編集ToolStripMenuItem.Enabled = false;
-                    パスワード設定ToolStripMenuItem.Enabled = false;
+                    カテゴリー編集ToolStripMenuItem.Enabled = false;
+                    設定ToolStripMenuItem.Enabled = false;
                 }
             }
 
@@ -995,7 +995,7 @@ namespace WhenWasThat
             }
             Dsplist();
         }
-        private void 事柄マスタ編集ToolStripMenuItem_Click_1(object sender, EventArgs e)
+        private void カテゴリー編集ToolStripMenuItem_Click(object sender, EventArgs e)
         {
             CtgList ctgList = new CtgList();
             ctgList.frmM = this;
@@ -1175,7 +1175,7 @@ namespace WhenWasThat
                 toolStripStatusLabel1.Text = memo;
             }
         }
-        private void パスワード設定ToolStripMenuItem_MouseEnter(object sender, EventArgs e)
+        private void 設定ToolStripMenuItem_MouseEnter(object sender, EventArgs e)
         {
             if (ttlflg == 0)
             {
@@ -1368,19 +1368,19 @@ namespace WhenWasThat
         private ColumnHeader columnHeader3;
         private ColumnHeader columnHeader4;
         private ColumnHeader columnHeader5;
-        private ToolStripMenuItem 事柄マスタ編集ToolStripMenuItem;
+        private ToolStripMenuItem カテゴリー編集ToolStripMenuItem;
         private BindingSource mstKBindingSource;
         private WhenWasThat.wwtDataSetTableAdapters.mstKTableAdapter mstKTableAdapter;
         private BindingSource tblTrBindingSource;
         private WhenWasThat.wwtDataSetTableAdapters.tblTrTableAdapter tblTrTableAdapter;
         private BindingSource tblPswdBindingSource;
         private WhenWasThat.wwtDataSetTableAdapters.tblPswdTableAdapter tblPswdTableAdapter;
-        private ToolStripMenuItem パスワード設定ToolStripMenuItem;
+        private ToolStripMenuItem 設定ToolStripMenuItem;
         private ToolStripMenuItem ヘルプToolStripMenuItem;
         private ToolStripMenuItem 使い方ToolStripMenuItem;
         private ToolStripMenuItem バージョン情報ToolStripMenuItem;
         private ToolStripMenuItem フォント設定ToolStripMenuItem;
-        private ToolStripMenuItem パスワード設定ToolStripMenuItem1;
+        private ToolStripMenuItem パスワード設定ToolStripMenuItem;
         private FontDialog fontDialog1;
         private BindingSource tblCtgBindingSource;
         private WhenWasThat.wwtDataSetTableAdapters.tblCtgTableAdapter tblCtgTableAdapter;
@@ -1422,10 +1422,10 @@ namespace WhenWasThat
             this.components = new Container();
             ComponentResourceManager resources = new ComponentResourceManager(typeof(Mainlist));
             this.menuStrip1 = new MenuStrip();
-            this.事柄マスタ編集ToolStripMenuItem = new ToolStripMenuItem();
-            this.パスワード設定ToolStripMenuItem = new ToolStripMenuItem();
+            this.カテゴリー編集ToolStripMenuItem = new ToolStripMenuItem();
+            this.設定ToolStripMenuItem = new ToolStripMenuItem();
             this.フォント設定ToolStripMenuItem = new ToolStripMenuItem();
-            this.パスワード設定ToolStripMenuItem1 = new ToolStripMenuItem();
+            this.パスワード設定ToolStripMenuItem = new ToolStripMenuItem();
             this.カテゴリー見出しToolStripMenuItem = new ToolStripMenuItem();
             this.アラーム表示ToolStripMenuItem = new ToolStripMenuItem();
             this.なしToolStripMenuItem = new ToolStripMenuItem();
@@ -1483,8 +1483,8 @@ namespace WhenWasThat
             // menuStrip1
             // 
             this.menuStrip1.Items.AddRange(new ToolStripItem[] {
-            this.事柄マスタ編集ToolStripMenuItem,
-            this.パスワード設定ToolStripMenuItem,
+            this.カテゴリー編集ToolStripMenuItem,
+            this.設定ToolStripMenuItem,
             this.検索ToolStripMenuItem,
             this.ヘルプToolStripMenuItem});
             this.menuStrip1.Location = new Point(0, 0);
@@ -1493,25 +1493,25 @@ namespace WhenWasThat
             this.menuStrip1.TabIndex = 0;
             this.menuStrip1.Text = "menuStrip1";
             // 
-            // 事柄マスタ編集ToolStripMenuItem
+            // カテゴリー編集ToolStripMenuItem
             // 
-            this.事柄マスタ編集ToolStripMenuItem.Name = "事柄マスタ編集ToolStripMenuItem";
-            this.事柄マスタ編集ToolStripMenuItem.Size = new Size(104, 22);
-            this.事柄マスタ編集ToolStripMenuItem.Text = "カテゴリー編集";
-            this.事柄マスタ編集ToolStripMenuItem.Click += new EventHandler(this.事柄マスタ編集ToolStripMenuItem_Click_1);
+            this.カテゴリー編集ToolStripMenuItem.Name = "カテゴリー編集ToolStripMenuItem";
+            this.カテゴリー編集ToolStripMenuItem.Size = new Size(104, 22);
+            this.カテゴリー編集ToolStripMenuItem.Text = "カテゴリー編集";
+            this.カテゴリー編集ToolStripMenuItem.Click += new EventHandler(this.カテゴリー編集ToolStripMenuItem_Click);
             // 
-            // パスワード設定ToolStripMenuItem
+            // 設定ToolStripMenuItem
             // 
-            this.パスワード設定ToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] {
+            this.設定ToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] {
             this.フォント設定ToolStripMenuItem,
-            this.パスワード設定ToolStripMenuItem1,
+            this.パスワード設定ToolStripMenuItem,
             this.カテゴリー見出しToolStripMenuItem,
             this.アラーム表示ToolStripMenuItem,
             this.月表示ToolStripMenuItem});
-            this.パスワード設定ToolStripMenuItem.Name = "パスワード設定ToolStripMenuItem";
-            this.パスワード設定ToolStripMenuItem.Size = new Size(44, 22);
-            this.パスワード設定ToolStripMenuItem.Text = "設定";
-            this.パスワード設定ToolStripMenuItem.MouseEnter += new EventHandler(this.パスワード設定ToolStripMenuItem_MouseEnter);
+            this.設定ToolStripMenuItem.Name = "設定ToolStripMenuItem";
+            this.設定ToolStripMenuItem.Size = new Size(44, 22);
+            this.設定ToolStripMenuItem.Text = "設定";
+            this.設定ToolStripMenuItem.MouseEnter += new EventHandler(this.設定ToolStripMenuItem_MouseEnter);
             // 
             // フォント設定ToolStripMenuItem
             // 
@@ -1520,12 +1520,12 @@ namespace WhenWasThat
             this.フォント設定ToolStripMenuItem.Text = "フォント設定";
             this.フォント設定ToolStripMenuItem.Click += new EventHandler(this.フォント設定ToolStripMenuItem_Click);
             // 
-            // パスワード設定ToolStripMenuItem1
+            // パスワード設定ToolStripMenuItem
             // 
-            this.パスワード設定ToolStripMenuItem1.Name = "パスワード設定ToolStripMenuItem1";
-            this.パスワード設定ToolStripMenuItem1.Size = new Size(160, 22);
-            this.パスワード設定ToolStripMenuItem1.Text = "パスワード設定";
-            this.パスワード設定ToolStripMenuItem1.Click += new EventHandler(this.パスワード設定ToolStripMenuItem_Click);
+            this.パスワード設定ToolStripMenuItem.Name = "パスワード設定ToolStripMenuItem";
+            this.パスワード設定ToolStripMenuItem.Size = new Size(160, 22);
+            this.パスワード設定ToolStripMenuItem.Text = "パスワード設定";
+            this.パスワード設定ToolStripMenuItem.Click += new EventHandler(this.パスワード設定ToolStripMenuItem_Click);
             // 
             // カテゴリー見出しToolStripMenuItem
             // 
