@@ -66,7 +66,7 @@ namespace WhenWasThat
             this.tblCtgBindingSource.EndEdit();
             this.tblCtgTableAdapter.Update(this.wwtDataSet.tblCtg);
         }
-        private void Form1_Load(object sender, EventArgs e)
+        private void Mainlist_Load(object sender, EventArgs e)
         {
             ErrorEnd = 0;
             this.objMutex = new Mutex(false, "when"); //アプリケーションの多重起動を防ぐ為のMutex
@@ -1845,7 +1845,7 @@ namespace WhenWasThat
             this.Name = "Mainlist";
             this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "あれはいつだっけ？";
-            this.Load += new EventHandler(this.Form1_Load);
+            this.Load += new EventHandler(this.Mainlist_Load);
             this.SizeChanged += new EventHandler(this.Mainlist_SizeChanged);
             this.FormClosing += new FormClosingEventHandler(this.Mainlist_FormClosing);
             this.menuStrip1.ResumeLayout(false);
