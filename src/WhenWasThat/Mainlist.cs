@@ -45,7 +45,7 @@ namespace WhenWasThat
         {
             comboBoxCtg.Items.Clear();
             comboBoxCtg.Items.Add("すべて");
-            dVctg = new System.Data.DataView(this.wwtDataSet.tblCtg, "", "jun ASC", System.Data.DataViewRowState.CurrentRows);
+            dVctg = new DataView(this.wwtDataSet.tblCtg, "", "jun ASC", DataViewRowState.CurrentRows);
             for (int i = 0; i < dVctg.Count; i++)
             {
                 comboBoxCtg.Items.Add(dVctg[i]["ctgName"].ToString());
@@ -363,7 +363,6 @@ namespace WhenWasThat
             dTblTio.Columns.Add("lmt", typeof(long));
             dTblTio.PrimaryKey = new DataColumn[] { dTblTio.Columns["ID"] };
 
-            almflg = 0;
             almflg = Convert.ToInt32(setRow["almflg"]);
             areha = true;
             ttlflg = Convert.ToInt32(setRow["ttlflg"]);
@@ -413,17 +412,16 @@ namespace WhenWasThat
             }
 
             //画面サイズ・列幅・フォントの復元
-            DataRow sizeRow = this.wwtDataSet.tblPswd.Rows[0];
-            if (sizeRow["fw"] != DBNull.Value)
+            if (setRow["fw"] != DBNull.Value)
             {
-                fw = Convert.ToInt32(sizeRow["fw"]);
-                fh = Convert.ToInt32(sizeRow["fh"]);
-                columnHeader1.Width = Convert.ToInt32(sizeRow["w0"]);
-                columnHeader2.Width = Convert.ToInt32(sizeRow["w1"]);
-                columnHeader3.Width = Convert.ToInt32(sizeRow["w2"]);
-                columnHeader4.Width = Convert.ToInt32(sizeRow["w3"]);
-                columnHeader5.Width = Convert.ToInt32(sizeRow["w4"]);
-                listView1.Font = fontset(sizeRow["ftn"].ToString(), Convert.ToSingle(sizeRow["ftsz"]), Convert.ToInt32(sizeRow["ftst"]));
+                fw = Convert.ToInt32(setRow["fw"]);
+                fh = Convert.ToInt32(setRow["fh"]);
+                columnHeader1.Width = Convert.ToInt32(setRow["w0"]);
+                columnHeader2.Width = Convert.ToInt32(setRow["w1"]);
+                columnHeader3.Width = Convert.ToInt32(setRow["w2"]);
+                columnHeader4.Width = Convert.ToInt32(setRow["w3"]);
+                columnHeader5.Width = Convert.ToInt32(setRow["w4"]);
+                listView1.Font = fontset(setRow["ftn"].ToString(), Convert.ToSingle(setRow["ftsz"]), Convert.ToInt32(setRow["ftst"]));
                 comboBoxCtg.Font = listView1.Font;
                 int screenHeight = Screen.PrimaryScreen.Bounds.Height;
                 int screenWidth = Screen.PrimaryScreen.Bounds.Width;
@@ -1117,7 +1115,7 @@ namespace WhenWasThat
         }
         private void listView1_ItemDrag(object sender, ItemDragEventArgs e)
         {
-            listView1.DoDragDrop((ListViewItem)e.Item, DragDropEffects.Move);
+            listView1.DoDragDrop(e.Item, DragDropEffects.Move);
         }
         private void 一括カテゴリー変更ToolStripMenuItem_Click(object sender, EventArgs e)
         {
