@@ -11,7 +11,7 @@ public class SublistTests
         return App.StartWith(App.Item(1, "散髪", 0, 0));
     }
 
-    public static void Add(Sublist sub, int daysAgo, string memo)
+    static void Add(Sublist sub, int daysAgo, string memo)
     {
         App.Find<DateTimePicker>(sub, "dateTimePicker1").Value = DateTime.Today.AddDays(-daysAgo);
         App.Find<TextBox>(sub, "textBoxMemo").Text = memo;
